@@ -1,0 +1,85 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class BallModifier : MonoBehaviour
+{
+	private float sphereRadius;
+	private GameObject AudioManager;
+	public bool UnfreezeConst;
+
+	public virtual void Start()
+	{
+		AudioManager = GameObject.FindGameObjectWithTag("AudioManager");
+		sphereRadius = collider.bounds.extents.y;
+		return;
+	}
+
+	/// <summary>
+	/// Drag 2 brakes the ball only when it is grounded with no horizontal input and no impulse;
+	/// otherwise drag is 0.
+	/// </summary>
+	public virtual void FixedUpdate()
+	{
+		if (CFInput.GetAxis("Horizontal") == 0 && TouchingGround() && !BallControl.impulse)
+		{
+			rigidbody.drag = 2;
+		}
+		else
+		{
+			rigidbody.drag = 0;
+		}
+		return;
+	}
+
+	public virtual bool TouchingGround()
+	{
+		if (BallControl.reverseg)
+		{
+			return Physics.Raycast(transform.position, Vector3.up, sphereRadius + 0.1f);
+		}
+		else
+		{
+			return Physics.Raycast(transform.position, -Vector3.up, sphereRadius + 0.1f);
+		}
+	}
+
+	public virtual void Update()
+	{
+		bool go = true;
+		// UnfreezeConst is a one-shot request; UnFreeze clears it after applying.
+		if (UnfreezeConst == go)
+		{
+			UnFreeze();
+		}
+		return;
+	}
+
+	public virtual void UnFreeze()
+	{
+		// Replaces all constraints. Position stays locked in z and rotation is allowed only about
+		// z.
+		rigidbody.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+		Debug.Log("Unfreezed Constraints");
+		UnfreezeConst = false;
+		return;
+	}
+
+	/// <summary>
+	/// These forward clip indices by SendMessage to the object tagged AudioManager found in Start.
+	/// </summary>
+	public virtual void BPlayEffect(int Sindex)
+	{
+		AudioManager.SendMessage("PlayEffect", Sindex);
+	}
+
+	public virtual void BPlaySound(int Sindex2)
+	{
+		AudioManager.SendMessage("PlaySound", Sindex2);
+	}
+
+	public virtual void BPlayBall(int Sindex3)
+	{
+		AudioManager.SendMessage("PlayBall", Sindex3);
+	}
+}
