@@ -19,10 +19,10 @@ public abstract class Host
 		{
 			UnityEngine.Object.Destroy(kept);
 		}
+		Time.timeScale = 1;
 		EngineLoop.RunFrame();
 		PlayerPrefs.DeleteAll();
 		Input.SetAxis("Horizontal", 0);
-		Time.timeScale = 1;
 		AudioListener.pause = false;
 		ScriptLabel.currentScore = ScriptLabel.currentScoreRed = ScriptLabel.currentScoreBlue = ScriptLabel.currentDeaths = 0;
 		BallControl.impulse = BallControl.reverseg = false;

@@ -49,13 +49,12 @@ namespace Soomla.Store.Example
               	totTime = Time.timeSinceLevelLoad + secTime;
               }
 
-			// Both keys always get the same value. The adsBuyed lines run last each frame, so the
-			// stored "Buyed" and "BuyedAds" end up following adsBuyed alone.
-			if ( levelBuyed == false ) { PlayerPrefs.SetInt ("Buyed", 0); PlayerPrefs.SetInt ("BuyedAds", 0); }
-			if ( levelBuyed == true ) { PlayerPrefs.SetInt ("Buyed", 1); PlayerPrefs.SetInt ("BuyedAds", 1); }
+			// Each key follows its own flag: levelBuyed drives "Buyed" and adsBuyed drives "BuyedAds".
+			if ( levelBuyed == false ) { PlayerPrefs.SetInt ("Buyed", 0); }
+			if ( levelBuyed == true ) { PlayerPrefs.SetInt ("Buyed", 1); }
 
-			if ( adsBuyed == false ) { PlayerPrefs.SetInt ("Buyed", 0); PlayerPrefs.SetInt ("BuyedAds", 0); }
-			if ( adsBuyed == true ) { PlayerPrefs.SetInt ("Buyed", 1); PlayerPrefs.SetInt ("BuyedAds", 1); }
+			if ( adsBuyed == false ) { PlayerPrefs.SetInt ("BuyedAds", 0); }
+			if ( adsBuyed == true ) { PlayerPrefs.SetInt ("BuyedAds", 1); }
 		}
 
 		void StoreCheckItems() {
