@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using MadLevelManager;
@@ -43,17 +44,20 @@ public class StoreTests : Host
 		Script<IniStore>();
 		Store_Buy buy = Script<Store_Buy>();
 		Frames(1);
-		int started = 0;
-		StoreEvents.OnMarketPurchaseStarted += item => started++;
+		List<int> statuses = new List<int>();
+		StoreEvents.OnMarketPurchaseStarted += item => statuses.Add(MenuStoreMessages.MenuStoreStatus);
+		StoreEvents.OnMarketPurchaseCancelled += item => statuses.Add(MenuStoreMessages.MenuStoreStatus);
+		StoreEvents.OnRestoreTransactionsStarted += () => statuses.Add(MenuStoreMessages.MenuStoreStatus);
+		StoreEvents.OnRestoreTransactionsFinished += success => statuses.Add(MenuStoreMessages.MenuStoreStatus);
 		buy.BuyAllLevels();
 		buy.BuyNoAds();
 		Frames(60);
-		Assert.Equal(2, started);
 		Assert.True(m.MarketError.activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("Buyed") + PlayerPrefs.GetInt("BuyedAds") + StoreInventory.GetItemBalance("all_levels"));
 		buy.RestorePurchases();
 		Frames(1);
 		Assert.True(m.MarketRestoreSucceed.activeSelf);
+		Assert.Equal(new[] { 1, 3, 1, 3, 4, 5 }, statuses);
 		Assert.Equal(0, StoreInventory.GetItemBalance("no_ads"));
 	}
 

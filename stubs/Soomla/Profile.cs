@@ -66,15 +66,13 @@ namespace Soomla.Profile
 
 		public static void UpdateStatus(Provider provider, string status, string payload, object reward)
 		{
-			ProfileEvents.OnSocialActionStarted(provider, SocialActionType.UPDATE_STATUS, payload);
-			if (loggedIn)
-			{
-				ProfileEvents.OnSocialActionFinished(provider, SocialActionType.UPDATE_STATUS, payload);
-			}
-			else
+			if (!loggedIn)
 			{
 				ProfileEvents.OnSocialActionFailed(provider, SocialActionType.UPDATE_STATUS, "Not logged in", payload);
+				return;
 			}
+			ProfileEvents.OnSocialActionStarted(provider, SocialActionType.UPDATE_STATUS, payload);
+			ProfileEvents.OnSocialActionFinished(provider, SocialActionType.UPDATE_STATUS, payload);
 		}
 
 		public static void OpenAppRatingPage()
