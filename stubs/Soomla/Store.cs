@@ -115,14 +115,19 @@ namespace Soomla.Store
 
 	public static class StoreInventory
 	{
+		static string BalanceKey(string itemId)
+		{
+			return "soomla.balance." + itemId;
+		}
+
 		public static int GetItemBalance(string itemId)
 		{
-			return PlayerPrefs.GetInt("soomla.balance." + itemId);
+			return PlayerPrefs.GetInt(BalanceKey(itemId));
 		}
 
 		public static void TakeItem(string itemId, int amount)
 		{
-			PlayerPrefs.SetInt("soomla.balance." + itemId, Math.Max(0, GetItemBalance(itemId) - amount));
+			PlayerPrefs.SetInt(BalanceKey(itemId), Math.Max(0, GetItemBalance(itemId) - amount));
 		}
 
 		public static void BuyItem(string itemId)
@@ -137,7 +142,7 @@ namespace Soomla.Store
 				StoreEvents.OnMarketPurchaseCancelled(good);
 				return;
 			}
-			PlayerPrefs.SetInt("soomla.balance." + itemId, good is LifetimeVG ? 1 : GetItemBalance(itemId) + 1);
+			PlayerPrefs.SetInt(BalanceKey(itemId), good is LifetimeVG ? 1 : GetItemBalance(itemId) + 1);
 			StoreEvents.OnMarketPurchase(good, "", new Dictionary<string, string>());
 		}
 	}
