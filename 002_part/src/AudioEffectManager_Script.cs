@@ -6,7 +6,7 @@ public class AudioEffectManager_Script : MonoBehaviour
 {
 	public void Start()
 	{
-		// Reads 1 unless AudioManager_Script's Start already ran and stored the saved volume.
+		// AudioManager_Script's Awake has stored the saved volume by now.
 		audio.volume = AudioManager_Script.SVolumeExternal;
 	}
 }

@@ -24,6 +24,7 @@ public class AudioManager_Script : MonoBehaviour
 	{
 		MVolume = PlayerPrefs.GetFloat("VolumeM");
 		SVolume = PlayerPrefs.GetFloat("VolumeS");
+		SVolumeExternal = SVolume;
 		MusicSource.volume = MVolume;
 		SoundSource.volume = SVolume;
 		EffectSource.volume = SVolume;
@@ -36,7 +37,7 @@ public class AudioManager_Script : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// Published in Start, so other scripts' Start may run before this and still see 1.
+		// Already published in Awake, which runs before every Start in the scene.
 		SVolumeExternal = SVolume;
 		Debug.Log("VolumeExternal " + SVolumeExternal);
 	}

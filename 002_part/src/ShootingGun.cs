@@ -118,7 +118,8 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 
 	/// <summary>
 	/// Burst mode: three projectiles of the first enabled colour, 0.4 s apart. With DelayTime 1,
-	/// bursts start 0.8 + 1 = 1.8 s apart.
+	/// bursts start 0.8 + 1 = 1.8 s apart. If no colour is set nothing is spawned but the loop
+	/// still continues.
 	/// </summary>
 	public virtual System.Collections.IEnumerator shoot1()
 	{
@@ -210,6 +211,10 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 			purpleVelocity2 = purpleBullet2.velocity;
 			purpleVelocity2.y = this.SpeedY;
 			purpleBullet2.velocity = purpleVelocity2;
+			this.StartCoroutine_Auto(this.shootloopcheck());
+		}
+		else
+		{
 			this.StartCoroutine_Auto(this.shootloopcheck());
 		}
 	}
