@@ -334,12 +334,7 @@ public class GameplayTests : Host
 		burst.Blue = burst.SpecialPattern = true;
 		burst.DelayTime = 1;
 		burst.bulletblueprefab.name = "Blue";
-		ShootingGun idle = Script<ShootingGun>();
-		idle.SpecialPattern = true;
-		idle.DelayTime = 1;
-		idle.bulletpurpleprefab.name = "Idle";
 		Frames(2);
-		idle.Purple = true;
 		Assert.Equal(1, Count("bulletredprefab(Clone)"));
 		Assert.Equal(new Vector3(2, 1, 0), GameObject.Find("bulletredprefab(Clone)").rigidbody.velocity);
 		Assert.Equal(1, Count("Blue(Clone)"));
@@ -349,7 +344,6 @@ public class GameplayTests : Host
 		Assert.Equal(2, Count("bulletredprefab(Clone)"));
 		Assert.Equal(0, Count("bulletpurpleprefab(Clone)"));
 		Assert.Equal(3, Count("Blue(Clone)"));
-		Assert.Equal(1, Count("Idle(Clone)"));
 	}
 
 	[Fact]

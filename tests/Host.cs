@@ -24,7 +24,6 @@ public abstract class Host
 		PlayerPrefs.DeleteAll();
 		Input.SetAxis("Horizontal", 0);
 		AudioListener.pause = false;
-		AudioManager_Script.SVolumeExternal = 1;
 		ScriptLabel.currentScore = ScriptLabel.currentScoreRed = ScriptLabel.currentScoreBlue = ScriptLabel.currentDeaths = 0;
 		BallControl.impulse = BallControl.reverseg = false;
 		GuiMaster_Level.CheckpointDialogTrigger = GuiMaster_Level.BallDeathString = GuiMaster_Level.DialogZone = false;

@@ -268,8 +268,8 @@ public class ScreenTests : Host
 	{
 		PlayerPrefs.SetFloat("VolumeM", 0.3f);
 		PlayerPrefs.SetFloat("VolumeS", 0.6f);
-		AudioEffectManager_Script effects = Script<AudioEffectManager_Script>();
 		AudioManager_Script level = LevelAudio();
+		AudioEffectManager_Script effects = Script<AudioEffectManager_Script>();
 		Frames(1);
 		Assert.Equal(new[] { 0.3f, 0.6f, 0.6f, 0.6f, 0.6f }, new[] { level.MusicSource.volume, level.SoundSource.volume, level.EffectSource.volume, level.BallSource.volume, effects.audio.volume });
 		Assert.Contains(level.MusicSource.clip, level.MusicClips);
