@@ -58,7 +58,6 @@ public class BallControl : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool go = true;
 		// While impulse is set, input, jumps and the speed clamp are all skipped until a collision
 		// clears it.
 		if (!impulse)
@@ -95,7 +94,7 @@ public class BallControl : MonoBehaviour
 						rigidbody.velocity = velocity;
 						AudioManager.SendMessage("PlaySound", 0);
 					}
-					else if (reverseg == go)
+					else if (reverseg)
 					{
 						Vector3 velocity = rigidbody.velocity;
 						velocity.y = -jumpHeight;
@@ -103,7 +102,7 @@ public class BallControl : MonoBehaviour
 						AudioManager.SendMessage("PlaySound", 0);
 					}
 					// A double jump is armed only by a ground jump made inside a DoubleJumpZone.
-					if (doublejumppowerup == go)
+					if (doublejumppowerup)
 					{
 						candoublejump = true;
 					}
@@ -117,14 +116,14 @@ public class BallControl : MonoBehaviour
 						rigidbody.velocity = velocity;
 						AudioManager.SendMessage("PlaySound", 0);
 					}
-					else if (reverseg == go)
+					else if (reverseg)
 					{
 						Vector3 velocity = rigidbody.velocity;
 						velocity.y = -jumpHeight;
 						rigidbody.velocity = velocity;
 						AudioManager.SendMessage("PlaySound", 0);
 					}
-					if (doublejumppowerup == go)
+					if (doublejumppowerup)
 					{
 						candoublejump = true;
 					}
@@ -141,7 +140,7 @@ public class BallControl : MonoBehaviour
 			}
 		}
 		// The second jump plays sound 1 instead of 0 and disarms until the next armed ground jump.
-		if (!IsGrounded() && candoublejump == go)
+		if (!IsGrounded() && candoublejump)
 		{
 			if (CFInput.GetKeyDown(KeyCode.W))
 			{
@@ -182,7 +181,7 @@ public class BallControl : MonoBehaviour
 		}
 		// Gravity is reapplied every frame from reverseg, so a zone change takes effect on the
 		// next Update.
-		if (reverseg == go)
+		if (reverseg)
 		{
 			Physics.gravity = minusgravity;
 		}
@@ -317,9 +316,8 @@ public class BallControl : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision info)
 	{
-		bool go = true;
 		// Any collision ends impulse except with objects named Propulsor or BasePropulsor.
-		if (impulse == go && info.collider.name != "Propulsor" && info.collider.name != "BasePropulsor")
+		if (impulse && info.collider.name != "Propulsor" && info.collider.name != "BasePropulsor")
 		{
 			impulse = false;
 		}

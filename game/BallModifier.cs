@@ -46,9 +46,8 @@ public class BallModifier : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool go = true;
 		// UnfreezeConst is a one-shot request; UnFreeze clears it after applying.
-		if (UnfreezeConst == go)
+		if (UnfreezeConst)
 		{
 			UnFreeze();
 		}

@@ -14,8 +14,7 @@ public class CameraControl : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool go = true;
-		if (seguirTarget == go)
+		if (seguirTarget)
 		{
 			// The offset is static so other scripts can shift it; by default the camera sits 10
 			// back and 1.5 up.

@@ -23,10 +23,9 @@ public class DialogZoneScript : MonoBehaviour
 
 	public virtual void OnTriggerStay(Collider player)
 	{
-		bool go = true;
 		if (player.gameObject.tag == "Player")
 		{
-			if (PlayOnStay == go)
+			if (PlayOnStay)
 			{
 				// A new random pick every physics step, so the text can change while the player
 				// stays.
@@ -34,14 +33,14 @@ public class DialogZoneScript : MonoBehaviour
 				GuiMaster_Level.DialogZone = true;
 				GuiMaster_Level.DialogZoneText = Messages[MessageID];
 			}
-			if (PlayOnce == go && !Played)
+			if (PlayOnce && !Played)
 			{
 				MessageID = UnityEngine.Random.Range(0, Messages.Length);
 				GuiMaster_Level.DialogZone = true;
 				GuiMaster_Level.DialogZoneText = Messages[MessageID];
 				Played = true;
 			}
-			if (PlayAlways == go && ReplayReady == go)
+			if (PlayAlways && ReplayReady)
 			{
 				MessageID = UnityEngine.Random.Range(0, Messages.Length);
 				ReplayReady = false;
@@ -56,15 +55,14 @@ public class DialogZoneScript : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnTriggerExit(Collider player)
 	{
-		bool go = true;
 		if (player.gameObject.tag == "Player")
 		{
-			if (PlayOnStay == go)
+			if (PlayOnStay)
 			{
 				GuiMaster_Level.DialogZoneText = string.Empty;
 				GuiMaster_Level.DialogZone = false;
 			}
-			if (PlayOnce == go && Played == go)
+			if (PlayOnce && Played)
 			{
 				// The text stays LifeTime seconds after leaving. This also delays the PlayAlways
 				// step below by that long.
@@ -72,7 +70,7 @@ public class DialogZoneScript : MonoBehaviour
 				GuiMaster_Level.DialogZone = false;
 				GuiMaster_Level.DialogZoneText = string.Empty;
 			}
-			if (PlayAlways == go && !ReplayLoading)
+			if (PlayAlways && !ReplayLoading)
 			{
 				// Blocks a second exit from starting another cooldown while one runs.
 				ReplayLoading = true;

@@ -159,7 +159,6 @@ public class GuiMaster_Level : MonoBehaviour
 
 	public virtual void PauseButton()
 	{
-		bool i = true;
 		GetComponent<AudioSource>().Play();
 		if ( Paused==false )
 		{
@@ -167,7 +166,7 @@ public class GuiMaster_Level : MonoBehaviour
 			PauseMenu.SetActive( true );
 			Time.timeScale = 0;
 		}
-		else if ( Paused==i )
+		else if ( Paused )
 		{
 			Paused = false;
 			PauseMenu.SetActive( false );
@@ -244,7 +243,6 @@ public class GuiMaster_Level : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool i = true;
 		ScoreText.text = ScriptLabel.currentScore.ToString();
 		DeathsText.text = ScriptLabel.currentDeaths.ToString();
 
@@ -259,16 +257,16 @@ public class GuiMaster_Level : MonoBehaviour
 
 		// CloseDialogZone stops the panel from being reopened or reclosed every frame. Each
 		// function flips it, so each runs once per change of DialogZone.
-		if ( DialogZone==i && !CloseDialogZone )
+		if ( DialogZone && !CloseDialogZone )
 			DialogZoneWindowOn();
 
-		if ( !DialogZone && CloseDialogZone==i )
+		if ( !DialogZone && CloseDialogZone )
 			DialogZoneWindowOff();
 
-		if ( BallDeathString==i )
+		if ( BallDeathString )
 			StartCoroutine( DialogDeath() );
 
-		if ( CheckpointDialogTrigger==i )
+		if ( CheckpointDialogTrigger )
 			StartCoroutine( DialogCheckpoint() );
 
 		// EndLevelScore is set back to 0 after it is handled, so the end panel opens only once.

@@ -38,7 +38,6 @@ public class GuiMaster_LoadLevel : MonoBehaviour
 	{
 		// A non-premium level is always counted as paid. A premium level counts as paid only when
 		// "Buyed" is 1.
-		bool i = true;
 		GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat( "VolumeS" );
 		AudioInterfaceManager = GameObject.FindGameObjectWithTag( "AudioInterfaceManager" );
 		// When _InterfaceAudio exists, the audio manager is asked to remove itself before this
@@ -52,12 +51,12 @@ public class GuiMaster_LoadLevel : MonoBehaviour
 			Paid = true;
 		}
 
-		if ( Premium==i && PlayerPrefs.GetInt( "Buyed" )==1 )
+		if ( Premium && PlayerPrefs.GetInt( "Buyed" )==1 )
 		{
 			Debug.Log( "Premium = True Paid = True" );
 			Paid = true;
 		}
-		else if ( Premium==i && PlayerPrefs.GetInt( "Buyed" )==0 )
+		else if ( Premium && PlayerPrefs.GetInt( "Buyed" )==0 )
 		{
 			Debug.Log( "Premium = True Paid = False" );
 			Paid = false;
@@ -66,13 +65,12 @@ public class GuiMaster_LoadLevel : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		bool x = true;
 		int RandomString = UnityEngine.Random.Range( 0, Strings.Length );
 		int RandomImage = UnityEngine.Random.Range( 0, Images.Length );
 		TitleText.text = Title;
 		QuickText.text = Strings[RandomString];
 		QuickImage.sprite = Images[RandomImage];
-		if ( Paid==x )
+		if ( Paid )
 		{
 			Debug.Log( "Paid = True has been loaded" );
 			FreemiumPanel.SetActive( true );

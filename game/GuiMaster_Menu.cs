@@ -183,8 +183,7 @@ public class GuiMaster_Menu : MonoBehaviour {
 	/// slider and records MutedMusic as 1.
 	/// </summary>
 	public virtual void  MuteMusic ( bool MuteItM  ){
-		bool i = true;
-        if (MuteItM == i)
+        if (MuteItM)
         {
             AudioInterfaceManager.SendMessage("PlayClickSound");
             PlayerPrefs.SetFloat("VolumeM", 1);
@@ -207,8 +206,7 @@ public class GuiMaster_Menu : MonoBehaviour {
 	/// Mirrors MuteMusic for the sound channel, with VolumeS and MutedSound.
 	/// </summary>
 	public virtual void  MuteSound ( bool MuteItS  ){
-		bool i = true;
-        if (MuteItS == i)
+        if (MuteItS)
         {
             AudioInterfaceManager.SendMessage("PlayClickSound");
             PlayerPrefs.SetFloat("VolumeS", 1);

@@ -20,7 +20,6 @@ public class GuiMaster_trophies : MonoBehaviour {
     /// Trophy flags are only ever set here, never cleared, so an award persists until ResetYES.
     /// </summary>
     public virtual void  Start (){
-        bool dg= true;
         AudioInterfaceManager = GameObject.FindGameObjectWithTag("AudioInterfaceManager");
         ScoreText.text= PlayerPrefs.GetInt("TotalScore").ToString();
         ScoreBlueText.text = PlayerPrefs.GetInt("TotalScoreBlue").ToString();
@@ -37,13 +36,13 @@ public class GuiMaster_trophies : MonoBehaviour {
         
         // Trophies 1 and 6 follow completion of the levels "Nivel1" and "Nivel25" in the level
         // profile.
-        if (MadLevelManager.MadLevelProfile.IsCompleted("Nivel1") == dg)
+        if (MadLevelManager.MadLevelProfile.IsCompleted("Nivel1"))
         {
             print("Nivel 1 Completed");
             PlayerPrefs.SetInt("Trophie01", 1);
         }
 
-        if (MadLevelManager.MadLevelProfile.IsCompleted("Nivel25") == dg)
+        if (MadLevelManager.MadLevelProfile.IsCompleted("Nivel25"))
         {
             print("Nivel 25 Completed");
             PlayerPrefs.SetInt("Trophie06", 1);

@@ -17,10 +17,9 @@ public class PropulsorScript : MonoBehaviour {
 	}
 	
 	public virtual void  Start (){
-		bool i = true;
 		AudioManager = GameObject.FindGameObjectWithTag("AudioManager");
         orpos = this.transform.position;
-		if(debugmode == i)
+		if(debugmode)
 		{
 			// The preview uses vel divided by mass, the velocity an impulse of vel gives the ball.
 			setTrajectoryPoints(orpos, vel / ball.rigidbody.mass);

@@ -12,8 +12,7 @@ public class RestoreConstraints : MonoBehaviour {
 	/// frame and then the flag is cleared.
 	/// </summary>
 	public virtual void  Update (){
-		var i = true;
-		if(UnfreezeConst == i)
+		if(UnfreezeConst)
 		{
 			UnFreeze();
 		}

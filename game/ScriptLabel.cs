@@ -21,8 +21,7 @@ public class ScriptLabel : MonoBehaviour {
 	/// the counter restarts.
 	/// </summary>
 	public virtual void  Update (){
-		var dz = true;
-		if(BallDies == dz)
+		if(BallDies)
 		{
 			currentDeaths++;
 			BallDeathSaysCount++;

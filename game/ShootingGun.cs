@@ -35,15 +35,13 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator Start()
 	{
-		bool SecondShoot = true;
 		yield return new UnityEngine.WaitForSeconds(this.OffsetTime);
 		if (!this.SpecialPattern)
 		{
 			this.StartCoroutine_Auto(this.shoot0());
 		}
-		// SecondShoot is always true, so this reads "SpecialPattern is true"; exactly one of the
-		// two branches runs.
-		if (this.SpecialPattern == SecondShoot)
+		// Exactly one of the two branches runs.
+		if (this.SpecialPattern)
 		{
 			this.StartCoroutine_Auto(this.shoot1());
 		}
@@ -56,9 +54,7 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator shoot0()
 	{
-		bool SecondShoot = true;
-		// SecondShoot is always true, so each colour test reads "flag is true".
-		if (this.Blue == SecondShoot)
+		if (this.Blue)
 		{
 			UnityEngine.Rigidbody blueBullet = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(this.bulletblueprefab, this.transform.position, this.transform.rotation);
 			float SpeedXRIP = this.SpeedX;
@@ -77,7 +73,7 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			if (this.Red == SecondShoot)
+			if (this.Red)
 			{
 				UnityEngine.Rigidbody redBullet = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(this.bulletredprefab, this.transform.position, this.transform.rotation);
 				float SpeedXRIP2 = this.SpeedX;
@@ -93,7 +89,7 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				if (this.Purple == SecondShoot)
+				if (this.Purple)
 				{
 					UnityEngine.Rigidbody purpleBullet = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(this.bulletpurpleprefab, this.transform.position, this.transform.rotation);
 					float SpeedXRIP3 = this.SpeedX;
@@ -123,8 +119,7 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator shoot1()
 	{
-		bool SecondShoot = true;
-		if (this.Blue == SecondShoot)
+		if (this.Blue)
 		{
 			UnityEngine.Rigidbody blueBullet0 = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(this.bulletblueprefab, this.transform.position, this.transform.rotation);
 			UnityEngine.Vector3 blueVelocity0 = blueBullet0.velocity;
@@ -155,7 +150,7 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 			// last shot of a burst.
 			this.StartCoroutine_Auto(this.shootloopcheck());
 		}
-		else if (this.Red == SecondShoot)
+		else if (this.Red)
 		{
 			UnityEngine.Rigidbody redBullet0 = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(this.bulletredprefab, this.transform.position, this.transform.rotation);
 			UnityEngine.Vector3 redVelocity0 = redBullet0.velocity;
@@ -184,7 +179,7 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 			redBullet2.velocity = redVelocity2;
 			this.StartCoroutine_Auto(this.shootloopcheck());
 		}
-		else if (this.Purple == SecondShoot)
+		else if (this.Purple)
 		{
 			UnityEngine.Rigidbody purpleBullet0 = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(this.bulletpurpleprefab, this.transform.position, this.transform.rotation);
 			UnityEngine.Vector3 purpleVelocity0 = purpleBullet0.velocity;
@@ -225,7 +220,6 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator shootloopcheck()
 	{
-		bool SecondShoot = true;
 		// A DelayTime of zero still waits about one frame, so the chain does not recurse
 		// synchronously.
 		yield return new UnityEngine.WaitForSeconds(this.DelayTime);
@@ -233,7 +227,7 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 		{
 			this.StartCoroutine_Auto(this.shoot0());
 		}
-		if (this.SpecialPattern == SecondShoot)
+		if (this.SpecialPattern)
 		{
 			this.StartCoroutine_Auto(this.shoot1());
 		}
