@@ -39,7 +39,7 @@ public class EndLevelScript : MonoBehaviour
 			TouchControls.SetActive( false );
 
 			// STAR EFFECT
-			Transform effect = (Transform)Instantiate( StarEffect, new Vector3( transform.position.x, transform.position.y, transform.position.z ), transform.rotation );
+			Instantiate( StarEffect, transform.position, transform.rotation );
 
 			// The collider is disabled right away so a second touch during the wait cannot add the
 			// totals twice.

@@ -57,51 +57,39 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 		if (this.Blue)
 		{
 			UnityEngine.Rigidbody blueBullet = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(this.bulletblueprefab, this.transform.position, this.transform.rotation);
-			float SpeedXRIP = this.SpeedX;
 			// Velocity is a struct, so it is copied, edited and written back; assigning to
 			// blueBullet.velocity.x directly would not compile.
-			UnityEngine.Vector3 SpeedXRIPVector1 = blueBullet.velocity;
-			float result = SpeedXRIP;
-			SpeedXRIPVector1.x = result;
-			blueBullet.velocity = SpeedXRIPVector1;
-			float SpeedYRIP = this.SpeedY;
+			UnityEngine.Vector3 blueVelocity = blueBullet.velocity;
+			blueVelocity.x = this.SpeedX;
+			blueBullet.velocity = blueVelocity;
 			// Re-read after the x write so the y update keeps the new x.
-			UnityEngine.Vector3 SpeedYRIPVector2 = blueBullet.velocity;
-			float result2 = SpeedYRIP;
-			SpeedYRIPVector2.y = result2;
-			blueBullet.velocity = SpeedYRIPVector2;
+			blueVelocity = blueBullet.velocity;
+			blueVelocity.y = this.SpeedY;
+			blueBullet.velocity = blueVelocity;
 		}
 		else
 		{
 			if (this.Red)
 			{
 				UnityEngine.Rigidbody redBullet = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(this.bulletredprefab, this.transform.position, this.transform.rotation);
-				float SpeedXRIP2 = this.SpeedX;
-				UnityEngine.Vector3 SpeedXRIPVector3 = redBullet.velocity;
-				float result3 = SpeedXRIP2;
-				SpeedXRIPVector3.x = result3;
-				redBullet.velocity = SpeedXRIPVector3;
-				float SpeedYRIP2 = this.SpeedY;
-				UnityEngine.Vector3 SpeedYRIPVector3 = redBullet.velocity;
-				float result4 = SpeedYRIP2;
-				SpeedYRIPVector3.y = result4;
-				redBullet.velocity = SpeedYRIPVector3;
+				UnityEngine.Vector3 redVelocity = redBullet.velocity;
+				redVelocity.x = this.SpeedX;
+				redBullet.velocity = redVelocity;
+				redVelocity = redBullet.velocity;
+				redVelocity.y = this.SpeedY;
+				redBullet.velocity = redVelocity;
 			}
 			else
 			{
 				if (this.Purple)
 				{
 					UnityEngine.Rigidbody purpleBullet = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(this.bulletpurpleprefab, this.transform.position, this.transform.rotation);
-					float SpeedXRIP3 = this.SpeedX;
-					UnityEngine.Vector3 SpeedXRIPVector4 = purpleBullet.velocity;
-					float result5 = SpeedXRIP3;
-					SpeedXRIPVector4.x = result5;
-					purpleBullet.velocity = SpeedXRIPVector4;
-					float SpeedYRIP3 = this.SpeedY;
-					UnityEngine.Vector3 SpeedYRIPVector4 = purpleBullet.velocity;
-					float result6 = SpeedYRIP3;
-					SpeedYRIPVector4.y = result6;
-					purpleBullet.velocity = SpeedYRIPVector4;
+					UnityEngine.Vector3 purpleVelocity = purpleBullet.velocity;
+					purpleVelocity.x = this.SpeedX;
+					purpleBullet.velocity = purpleVelocity;
+					purpleVelocity = purpleBullet.velocity;
+					purpleVelocity.y = this.SpeedY;
+					purpleBullet.velocity = purpleVelocity;
 				}
 			}
 		}
