@@ -28,7 +28,6 @@ public class AudioInterfaceManager : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(gameObject);
 		}
-		return;
 	}
 
 	/// <summary>
@@ -40,13 +39,11 @@ public class AudioInterfaceManager : MonoBehaviour
 		InterfaceMusic = PlayerPrefs.GetFloat("VolumeM");
 		MusicSource.volume = InterfaceMusic;
 		EffectSource.volume = InterfaceSound;
-		return;
 	}
 
 	public virtual void PlayClickSound()
 	{
 		EffectSource.Play();
-		return;
 	}
 
 	/// <summary>
@@ -56,6 +53,5 @@ public class AudioInterfaceManager : MonoBehaviour
 	{
 		IsActive = false;
 		UnityEngine.Object.Destroy(gameObject);
-		return;
 	}
 }

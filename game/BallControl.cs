@@ -53,7 +53,6 @@ public class BallControl : MonoBehaviour
 		// 0.5.
 		sphereRadius = collider.bounds.extents.y;
 		rigidbody.maxAngularVelocity = maxAgunlarVelocity;
-		return;
 	}
 
 	public virtual void Update()
@@ -237,7 +236,6 @@ public class BallControl : MonoBehaviour
 		{
 			reverseg = true;
 		}
-		return;
 	}
 
 	public virtual void OnTriggerExit(Collider zone)
@@ -252,7 +250,6 @@ public class BallControl : MonoBehaviour
 		{
 			reverseg = false;
 		}
-		return;
 	}
 
 	public virtual bool IsLeftWall()
@@ -311,7 +308,6 @@ public class BallControl : MonoBehaviour
 				rigidbody.velocity = velocity;
 			}
 		}
-		return;
 	}
 
 	public virtual void OnCollisionEnter(Collision info)

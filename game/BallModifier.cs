@@ -12,7 +12,6 @@ public class BallModifier : MonoBehaviour
 	{
 		AudioManager = GameObject.FindGameObjectWithTag("AudioManager");
 		sphereRadius = collider.bounds.extents.y;
-		return;
 	}
 
 	/// <summary>
@@ -29,7 +28,6 @@ public class BallModifier : MonoBehaviour
 		{
 			rigidbody.drag = 0;
 		}
-		return;
 	}
 
 	public virtual bool TouchingGround()
@@ -51,7 +49,6 @@ public class BallModifier : MonoBehaviour
 		{
 			UnFreeze();
 		}
-		return;
 	}
 
 	public virtual void UnFreeze()
@@ -61,7 +58,6 @@ public class BallModifier : MonoBehaviour
 		rigidbody.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
 		Debug.Log("Unfreezed Constraints");
 		UnfreezeConst = false;
-		return;
 	}
 
 	/// <summary>

@@ -13,6 +13,5 @@ public class BulletBlueDestroy : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(gameObject);
 		}
-		return;
 	}
 }

@@ -13,6 +13,5 @@ public class BulletDestroy : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(gameObject);
 		}
-		return;
 	}
 }

@@ -13,6 +13,5 @@ public class BulletRedDestroy : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(gameObject);
 		}
-		return;
 	}
 }

@@ -13,12 +13,10 @@ public class ChangeColorEventScript : MonoBehaviour
 			// Space raises ChangeColorEvent on the assigned PlayMaker FSM once per press.
 			ColorChangeFSM.Fsm.Event("ChangeColorEvent");
 		}
-		return;
 	}
 
 	public virtual void Main()
 	{
 		ColorChangeFSM = GameObject.Find("_StateControl").GetComponent<PlayMakerFSM>();
-		return;
 	}
 }

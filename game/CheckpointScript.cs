@@ -27,9 +27,4 @@ public class CheckpointScript : MonoBehaviour
 			CheckpointDone = true;
 		}
 	}
-	
-	
-	public void Main() 
-	{
-	}
 }

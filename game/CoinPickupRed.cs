@@ -19,6 +19,5 @@ public class CoinPickupRed : MonoBehaviour
 			UnityEngine.Object.Destroy(tmp.gameObject, 3);
 			UnityEngine.Object.Destroy(gameObject);
 		}
-		return;
 	}
 }

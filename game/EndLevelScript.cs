@@ -131,8 +131,4 @@ public class EndLevelScript : MonoBehaviour
 
 		GuiMaster_Level.EndLevelScore = 3;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

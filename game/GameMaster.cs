@@ -37,8 +37,4 @@ public class GameMaster : MonoBehaviour
 		menu.SetActive( false );
 		print( "UnPaused" );
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -374,8 +374,4 @@ public class GuiMaster_Level : MonoBehaviour
 		PauseMenu.SetActive( false );
 		Time.timeScale = 1;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -36,8 +36,4 @@ public class GuiMaster_LevelSelect : MonoBehaviour
 	{
 		AudioInterfaceManager.SendMessage( "PlayClickSound" );
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -115,8 +115,4 @@ public class GuiMaster_LoadLevel : MonoBehaviour
 		GetComponent<AudioSource>().Play();
 		Application.LoadLevel( "Store" );
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -4,9 +4,6 @@ using UnityEngine;
 public class RestoreConstraints : MonoBehaviour {
 	public bool UnfreezeConst;
 	
-	public RestoreConstraints (){
-	}
-	
 	/// <summary>
 	/// Lets the flag be set from outside or in the inspector; the unfreeze runs once on the next
 	/// frame and then the flag is cleared.

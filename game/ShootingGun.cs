@@ -25,10 +25,6 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 
 	public float SpeedY;
 
-	public ShootingGun()
-	{
-	}
-
 	/// <summary>
 	/// Entry point for the firing cycle. Runs once, waits OffsetTime, then hands off to either the
 	/// single-shot or burst routine; from then on shootloopcheck keeps the cycle going.
@@ -219,9 +215,5 @@ public class ShootingGun : UnityEngine.MonoBehaviour
 		{
 			this.StartCoroutine_Auto(this.shoot1());
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -57,8 +57,4 @@ public class SpriteSwitcherScript : UnityEngine.MonoBehaviour
 		// Cleared only at the end, letting Update restart the loop on the next frame.
 		this.ReloadSecuence = false;
 	}
-
-	public virtual void Main()
-	{
-	}
 }
