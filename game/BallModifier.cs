@@ -63,18 +63,18 @@ public class BallModifier : MonoBehaviour
 	/// <summary>
 	/// These forward clip indices by SendMessage to the object tagged AudioManager found in Start.
 	/// </summary>
-	public virtual void BPlayEffect(int Sindex)
+	public virtual void BPlayEffect(int ClipValue)
 	{
-		AudioManager.SendMessage("PlayEffect", Sindex);
+		AudioManager.SendMessage("PlayEffect", ClipValue);
 	}
 
-	public virtual void BPlaySound(int Sindex2)
+	public virtual void BPlaySound(int ClipValue)
 	{
-		AudioManager.SendMessage("PlaySound", Sindex2);
+		AudioManager.SendMessage("PlaySound", ClipValue);
 	}
 
-	public virtual void BPlayBall(int Sindex3)
+	public virtual void BPlayBall(int ClipValue)
 	{
-		AudioManager.SendMessage("PlayBall", Sindex3);
+		AudioManager.SendMessage("PlayBall", ClipValue);
 	}
 }

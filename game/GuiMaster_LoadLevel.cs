@@ -21,8 +21,8 @@ public class GuiMaster_LoadLevel : MonoBehaviour
 	private GameObject AudioInterfaceManager;
 	private bool Paid;
 	private int Timer;
-	private string RText;
-	private string LText;
+	private string ReadyText;
+	private string LockedText;
 	private float Duration;
 
 	public GuiMaster_LoadLevel()
@@ -30,8 +30,8 @@ public class GuiMaster_LoadLevel : MonoBehaviour
 		Title = "Titulo";
 		LevelName = "LevelID";
 		Timer = 5;
-		RText = "Ready";
-		LText = "Locked";
+		ReadyText = "Ready";
+		LockedText = "Locked";
 	}
 
 	public virtual void Awake()
@@ -80,7 +80,7 @@ public class GuiMaster_LoadLevel : MonoBehaviour
 			AsyncOperation ao = Application.LoadLevelAsync( LevelName );
 			ao.allowSceneActivation = false;
 			yield return new WaitForSeconds( Timer );
-			LoadingText.text = RText;
+			LoadingText.text = ReadyText;
 			ao.allowSceneActivation = true;
 		}
 
@@ -92,7 +92,7 @@ public class GuiMaster_LoadLevel : MonoBehaviour
 			FreemiumPanel.SetActive( false );
 			PremiumPanel.SetActive( true );
 			yield return new WaitForSeconds( Timer );
-			LoadingText.text = LText;
+			LoadingText.text = LockedText;
 		}
 	}
 

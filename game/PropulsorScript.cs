@@ -36,8 +36,8 @@ public class PropulsorScript : MonoBehaviour {
 	public virtual void  OnTriggerEnter ( Collider other  ){
 		if(other.gameObject.tag == "Player")
 		{
-			// 57.29578 converts radians to degrees; the pad turns to face the launch direction.
-			angle = Mathf.Atan2(vel.y, vel.x) * 57.29578f;
+			// The pad turns to face the launch direction.
+			angle = Mathf.Atan2(vel.y, vel.x) * Mathf.Rad2Deg;
 			this.transform.eulerAngles = new Vector3(0, 0, angle);
 			ball.transform.position = orpos;
 			ball.rigidbody.velocity = Vector3.zero;
@@ -59,7 +59,7 @@ public class PropulsorScript : MonoBehaviour {
 		float f = Mathf.Sqrt((pVelocity.x * pVelocity.x) + (pVelocity.y * pVelocity.y));
 		float fTime = 0f;
 		float fStepTime = 0.1f;
-		float angle1 = 57.29578f * Mathf.Atan2(pVelocity.y, pVelocity.x);
+		float angle1 = Mathf.Rad2Deg * Mathf.Atan2(pVelocity.y, pVelocity.x);
 		
 		for(int i = 0; i < numOfTrajectoryPoints; i++)
 		{
@@ -71,7 +71,7 @@ public class PropulsorScript : MonoBehaviour {
 			Vector3 posObj = new Vector3 (pStartPosition.x + fx, pStartPosition.y + fy, 0.1250f);
 			dotObj.transform.position = posObj;
 			// Each dot is turned along the velocity at its time, whose y part falls by g·t.
-			dotObj.transform.eulerAngles = new Vector3(0, 0, Mathf.Atan2(pVelocity.y - Physics.gravity.magnitude * fTime, pVelocity.x) * 57.29578f);
+			dotObj.transform.eulerAngles = new Vector3(0, 0, Mathf.Atan2(pVelocity.y - Physics.gravity.magnitude * fTime, pVelocity.x) * Mathf.Rad2Deg);
 			fTime += fStepTime;
 		}
 	}
